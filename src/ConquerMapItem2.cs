@@ -655,7 +655,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
 
     /// <summary>
     /// Lists the gains, shows only the first as a tip, then zeroes all counts so they are not shown
-    /// twice. uiItem is used at the end without a null check.
+    /// twice.
     /// </summary>
     void InitCollectShow()
     {
@@ -684,6 +684,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
         if (uiItem)
         {
             uiItem.isCapture = isCaptured;
+            uiItem.setResourceType(string.Empty, Vector3.one, false);
         }
         ResourceType = 0;
         collectResponse.Food = 0;
@@ -693,7 +694,6 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
         collectResponse.Technique = 0;
         collectResponse.Prestige = 0;
         collectResponse.General_soul = 0;
-		uiItem.setResourceType(string.Empty, Vector3.one, false);
     }
 
     void addAward()

@@ -5,7 +5,6 @@ using com.think.data.cache.cd;
 using com.think.data.cache.general;
 using com.think.data.cache.player;
 using com.think.data.prefab;
-using com.think.game.general;
 using com.think.game.manager.model;
 using com.think.game.map;
 using com.think.messages;

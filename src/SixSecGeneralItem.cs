@@ -137,7 +137,7 @@ public class SixSecGeneralItem : MonoBehaviour {
     private void OnActive() {
         ParentView.OnCloseGuide();
         ParentView.EndMarquee();
-        SixSecGeneralInfomation secGeneralInfomation = SceneManager.Instance.loadScene<SixSecGeneralInfomation>(60305);
+        SixSecGeneralView secGeneralInfomation = SceneManager.Instance.loadScene<SixSecGeneralView>(60305);
         if (secGeneralInfomation != null) {
             secGeneralInfomation.GuideItem = GuideItem;
             secGeneralInfomation.General = mGeneral;

@@ -11,10 +11,11 @@ public class TaskInfoUpdateScript : MonoBehaviour {
     private int maxTime;
 
     /// <summary>
-    /// Setting Response updates the displayed limit but keeps the old used count in time.
+    /// Setting Response stores and shows both the used count and the limit.
     /// </summary>
     public QuestListResponse Response{
         set{
+            time = value.Times;
             maxTime = value.MaxTimes;
             labelTaskNum.text = value.Times+ " / "+value.MaxTimes;
         }

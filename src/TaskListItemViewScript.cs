@@ -80,8 +80,8 @@ public class TaskListItemViewScript : MonoBehaviour {
         Utils.SetActive(T1, response.ItemID != 0);
         Utils.SetActive(T2, response.ItemID == 0);
 
-        // An item ID with no detail still shows T1, but the reward text goes to the hidden
-        // labelAward2.
+        // An item ID with no detail still shows T1 and its reward text, without the item's name
+        // and icon.
         if (response.ItemID != 0 && response.ItemDetailResponse != null) {
 			labelAwardItemName.text = response.ItemDetailResponse.GoodsName;
 			labelAwardItemName.color = Color_.GetTraitColor(response.ItemDetailResponse.Trait);
@@ -89,7 +89,7 @@ public class TaskListItemViewScript : MonoBehaviour {
 
             itemIcon.spriteName = string.Empty+response.ItemDetailResponse.IconID;
 		}else{
-            labelAward2.text = builder.ToString();
+            (response.ItemID != 0 ? labelAward : labelAward2).text = builder.ToString();
 		}
     }
 

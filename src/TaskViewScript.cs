@@ -1,0 +1,3 @@
+// The quest list screen.
+public class TaskViewScript : SceneViewer {
+}

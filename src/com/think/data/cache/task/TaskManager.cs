@@ -1,0 +1,6 @@
+namespace com.think.data.cache.task {
+    // Quest constants.
+    public class TaskManager {
+        public const int TASK_Daily = 3;
+    }
+}
