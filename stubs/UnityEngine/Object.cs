@@ -51,7 +51,7 @@ namespace UnityEngine {
 			for (Type t = from.GetType(); t != typeof(Object) && t != typeof(object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-					if (!serialized || f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (!serialized || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() != typeof(List<>)) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
