@@ -33,7 +33,7 @@ public static class Utils {
         go.transform.localPosition = position;
         go.transform.localRotation = rotation;
         go.transform.localScale = scale;
-        go.SetActive(true);
+        SetActive(go, true);
         return go;
     }
 
