@@ -698,7 +698,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
 
     void addAward()
     {
-        if (awardContents.Count > 0)
+        if (awardContents.Count > 0 && uiItem)
         {
             string s = awardContents[0];
             awardContents.RemoveAt(0);

@@ -55,6 +55,7 @@ namespace UnityEngine {
 		}
 
 		public static void Step(float dt = 1f / 60) {
+			DestroyPending();
 			frame++;
 			now += dt;
 			Time.deltaTime = dt;
@@ -83,6 +84,11 @@ namespace UnityEngine {
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (c.wait is WaitForEndOfFrame) Advance(c);
 			}
+			DestroyPending();
+		}
+
+		/// <summary>What was destroyed in a frame, or between frames by the host, is gone before the next.</summary>
+		static void DestroyPending() {
 			foreach (Object o in pendingDestroy.ToArray()) Object.DestroyImmediate(o);
 			pendingDestroy.Clear();
 		}

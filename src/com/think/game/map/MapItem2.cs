@@ -28,8 +28,10 @@ namespace com.think.game.map {
                 uiItem = null;
             }
             // Not the virtual showUI: overrides do their own work after this returns.
-            if (isShowUI) {
-                makeUI();
+            bool shown = isShowUI;
+            makeUI();
+            if (!shown) {
+                hideUI();
             }
         }
 
