@@ -6,8 +6,8 @@ using Xunit;
 public class StartTests : GameTest, VersionController.UINotify, IDisposable {
 	readonly string data = Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 	string reports;
-	public void onVersionUpdate(string message, float percent) { reports += message + percent + ";"; }
-	public void onVersionUpdateFinished() { }
+	void VersionController.UINotify.onVersionUpdate(string message, float percent) { reports += message + percent + ";"; }
+	void VersionController.UINotify.onVersionUpdateFinished() { }
 	public void Dispose() { Directory.Delete(data, true); }
 
 	/// <summary>The repo's update server folder, found above the test binaries.</summary>

@@ -80,6 +80,12 @@ public class WorldMapTests : GameTest {
 	[Fact]
 	public void SetStateSwapsStageUiTintAndClicks() {
 		ConquerMapItem2 tile = Tile();
+		tile.setState(ProvinceState.Lock, false);
+		Engine.Step();
+		Assert.StartsWith("StageName Off", tile.uiItem.name);
+		Assert.Equal(129 / 255f, Assert.Single(Mats(tile)).color.r, 3);
+		Assert.False(tile.collider.enabled);
+
 		tile.setState(ProvinceState.Current, false);
 		Engine.Step(0.5f);
 		Assert.StartsWith("StageName New", tile.uiItem.name);
@@ -87,12 +93,6 @@ public class WorldMapTests : GameTest {
 		Assert.Equal(0.5f, Mats(tile)[1].color.a, 3);
 		Engine.Step(0.25f);
 		Assert.Equal(1f, Mats(tile)[1].color.a, 3);
-
-		tile.setState(ProvinceState.Lock, false);
-		Engine.Step();
-		Assert.StartsWith("StageName Off", tile.uiItem.name);
-		Assert.Equal(129 / 255f, Assert.Single(Mats(tile)).color.r, 3);
-		Assert.False(tile.collider.enabled);
 
 		tile.setState(ProvinceState.UnLock, false);
 		Engine.Step();

@@ -11,7 +11,7 @@ namespace com.think.game.map {
         public int prefabId;
 
         public virtual void showUI() {
-            makeUI();
+            makeUI(true);
         }
 
         public virtual void hideUI() {
@@ -28,25 +28,21 @@ namespace com.think.game.map {
                 uiItem = null;
             }
             // Not the virtual showUI: overrides do their own work after this returns.
-            bool shown = isShowUI;
-            makeUI();
-            if (!shown) {
-                hideUI();
-            }
+            makeUI(isShowUI);
         }
 
         public abstract bool isWorld();
 
         public abstract void setState(ProvinceState state, bool tween);
 
-        void makeUI() {
+        void makeUI(bool show) {
             if (uiItem == null && prefabId != 0) {
                 uiItem = Utils.getInst(gameObject, PrefabComponentManager.instance.GetPrefabComponent(prefabId)).GetComponent<MapUIItem2>();
             }
             if (uiItem != null) {
-                Utils.SetActive(uiItem.gameObject, true);
+                Utils.SetActive(uiItem.gameObject, show);
             }
-            isShowUI = true;
+            isShowUI = show;
         }
     }
 }
