@@ -7,7 +7,6 @@ public class CityInfoScript : MonoBehaviour {
     private CityItem cItem;
 
     public CityItem CItem {
-        get { return cItem; }
         set { cItem = value; labelName.text = cItem.CityName; }
     }
 

@@ -14,7 +14,6 @@ public class DungeonMapViewScript : SceneViewer {
     }
 
     public int MapId {
-        get { return mapId; }
         set { mapId = value; RequestFactory.sendDungeonRequest(0, mapId, 0, 0, false, 0); }
     }
 }

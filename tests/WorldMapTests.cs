@@ -166,7 +166,7 @@ public class WorldMapTests : GameTest {
 		}
 		Engine.Step();
 		Assert.Same(tile.points[0], City(tile).point);
-		Assert.Equal("主城", tile.uiItem.MapName);
+		Assert.Equal("主城", tile.uiItem.labelName.text);
 	}
 
 	[Theory]

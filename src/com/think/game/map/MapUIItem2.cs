@@ -11,12 +11,10 @@ namespace com.think.game.map {
         public UILabel labelAwardTip;
 
         public int FunctionId {
-            get { return _Notify.FunctionId; }
             set { _Notify.FunctionId = value; }
         }
 
         public string MapName {
-            get { return labelName.text; }
             set { labelName.text = value; }
         }
 
