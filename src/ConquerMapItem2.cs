@@ -711,8 +711,8 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
     // 国家相关添加
     public void SetCountryColor(int country)
     {
-        // Country mode hides the stage UI and swaps in the "_2" material, unless the tile is being
-        // fought over.
+        // Country mode hides the stage UI and swaps in the "_2" material (kept when it is already
+        // in), unless the tile is being fought over.
         base.hideUI();
         if (parentBuilding != null)
         {
@@ -729,7 +729,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
                 string materialName = renderer.material.name;
                 materialName = materialName.Replace(" (Instance)", string.Empty);
                 Material[] va = new Material[1];
-                va[0] = Resources.Load("world/worldmap/Materials/" + materialName + "_2") as Material;
+                va[0] = Resources.Load("world/worldmap/Materials/" + (materialName.EndsWith("_2") ? materialName : materialName + "_2")) as Material;
                 renderer.materials = va;
             }
         }

@@ -178,6 +178,7 @@ public class WorldMapTests : GameTest {
 		ConquerMapItem2 tile = Tile();
 		tile.setState(fighting ? ProvinceState.Current : ProvinceState.UnLock, false);
 		tile.SetCountryColor(country);
+		tile.SetCountryColor(country); // a second time keeps the country material
 		Engine.Step();
 		Color c = Mats(tile)[0].color;
 		Assert.Equal(fighting ? "land (Instance)" : "land_2 (Instance)", Mats(tile)[0].name);
