@@ -87,10 +87,14 @@ namespace UnityEngine {
 			DestroyPending();
 		}
 
-		/// <summary>What was destroyed in a frame, or between frames by the host, is gone before the next.</summary>
+		/// <summary>What was destroyed in a frame, or between frames by the host, or by an OnDestroy
+		/// on the way, is gone before the next.</summary>
 		static void DestroyPending() {
-			foreach (Object o in pendingDestroy.ToArray()) Object.DestroyImmediate(o);
-			pendingDestroy.Clear();
+			while (pendingDestroy.Count > 0) {
+				Object o = pendingDestroy[0];
+				pendingDestroy.RemoveAt(0);
+				Object.DestroyImmediate(o);
+			}
 		}
 
 		internal static void Advance(Coroutine c) {
