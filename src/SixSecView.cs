@@ -142,7 +142,9 @@ public class SixSecView : SceneViewer {
             CancelMarquee();
 
             for (int i = 0, len = generals.Length; i < len; i++) {
-                generals[i].AnimationBack();
+                if (generals[i].Selected) {
+                    generals[i].AnimationBack();
+                }
             }
             isEndMar = true;
             mBg.alpha = 0.5f;
