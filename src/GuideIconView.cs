@@ -55,12 +55,12 @@ public class GuideIconView : SceneViewer {
             Camera localCamera = NGUITools.FindCameraForLayer(gameObject.layer);
             Vector3 localPosition = localCamera.ScreenToWorldPoint(posistion);
 
-            // A temporary object turns the world point into rootIcon's parent space; it is never
-            // destroyed here.
+            // A temporary object turns the world point into rootIcon's parent space, then goes.
             GameObject go = new GameObject();
             go.transform.position = localPosition;
             go.transform.parent = rootIcon.parent;
             Vector3 newPosition = go.transform.localPosition;
+            Destroy(go);
 
             TweenPosition tweenPosition = rootIcon.GetComponent<TweenPosition>();
             if (tweenPosition != null) {
