@@ -23,12 +23,17 @@ public class SixSecGeneralView : SceneViewer {
         labelType.text = mGeneral.generalSpecialDesc;
 
         // A new Material is made each time General is set, with the hero image loaded from the
-        // guide resources.
+        // guide resources; it is destroyed with the screen.
         Material mat = new Material(Shader.Find("Unlit/Transparent Colored"));
         Texture2D maintext = Utils.LoadTextureAsResource("guide/" + mGeneral.generalImage) as Texture2D;
         mat.mainTexture = maintext;
 
         texture.material = mat;
+    }
+
+    protected override void _OnDestroy() {
+        base._OnDestroy();
+        Destroy(texture.material);
     }
 
     private void OnReChoice() {
