@@ -680,6 +680,14 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
         {
             awardContents.Add("知识点+" + collectResponse.Technique);
         }
+        if (collectResponse.Prestige > 0)
+        {
+            awardContents.Add("声望+" + collectResponse.Prestige);
+        }
+        if (collectResponse.General_soul > 0)
+        {
+            awardContents.Add("将魂+" + collectResponse.General_soul);
+        }
         addAward();
         if (uiItem)
         {
