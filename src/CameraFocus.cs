@@ -55,9 +55,7 @@ public class CameraFocus : MonoBehaviour
     private Vector3 getCameraPosition(Vector3 p, float angle)
     {
         float tmpZ = this.transform.localPosition.z;
-        // Converts degrees to radians; y shifts by tan(angle)*z, e.g. at 45° and z -10, y drops by
-        // 10.
-        Vector3 tmpV = new Vector3(p.x, p.y + Mathf.Tan(0.017453292f * angle) * tmpZ, tmpZ);
-        return tmpV;
+        // y shifts by tan(angle)*z, e.g. at 45° and z -10, y drops by 10.
+        return new Vector3(p.x, p.y + Mathf.Tan(Mathf.Deg2Rad * angle) * tmpZ, tmpZ);
     }
 }
