@@ -229,7 +229,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
         Destroy(gameObject.GetComponent<HelpControl>());
         switch (state)
         {
-            case (byte)0:
+            case 0:
                 {	//这是当前关卡
                     if (renderer.materials.Length == 1)
                     {
@@ -247,7 +247,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
                     isFighting = true;
                 }
                 break;
-            case (byte)1:
+            case 1:
                 {	//这是已通过关卡
                     renderer.materials[0].color = MyTool.GetColor(255, 255, 255, 255);
                     if (isCaptured)
@@ -276,7 +276,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
                     }
                 }
                 break;
-            case (byte)2:
+            case 2:
                 {	//这是未解锁的关卡
                     if (renderer.materials.Length > 1)
                     {
@@ -311,7 +311,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
         Destroy(gameObject.GetComponent<HelpControl>());
         switch (state)
         {
-            case (byte)0:
+            case 0:
                 {	//这是当前关卡
                     if (renderer.materials.Length == 1)
                     {
@@ -325,7 +325,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
                     this.gameObject.AddComponent<HelpControl>().myHelp = this.ChangeColor;
                 }
                 break;
-            case (byte)1:
+            case 1:
                 {	//这是已通过关卡
                     renderer.materials[0].color = MyTool.GetColor(255, 255, 255, 255);
                     if (isCaptured)
@@ -352,7 +352,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
                     }
                 }
                 break;
-            case (byte)2:
+            case 2:
                 {	//这是未解锁的关卡
                     if (renderer.materials.Length > 1)
                     {
@@ -730,7 +730,7 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
         {
             if (gameObject.GetComponent<HelpControl>() != null)
             {
-                (gameObject.GetComponent<HelpControl>() as HelpControl).enabled = false;
+                gameObject.GetComponent<HelpControl>().enabled = false;
                 Destroy(gameObject.GetComponent<HelpControl>());
             }
             {
