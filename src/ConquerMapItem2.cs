@@ -565,10 +565,10 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
     public void handleGuide(int guideId)
     {
 
-        // Builds the main city once, after the first-city guide step, and only while the state is
-        // 0.
+        // Builds the main city once, after the first-city guide step, and only on a passed
+        // (UnLock) province.
         if (guideId >= GeneralManager.instance.SixSecGeneralList.guideIdGetFirstCity) //引导到创建主城备用武将后创建
-            if ((byte)mState == 0)//通过当前关卡
+            if (mState == ProvinceState.UnLock)//通过当前关卡
                 if (parentBuilding == null)//没有主城图片
                     createBuilding();
     }
