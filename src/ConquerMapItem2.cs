@@ -115,10 +115,10 @@ public class ConquerMapItem2 : MapItem2, HandleGuideListener
     /// <summary>
     /// 通过国家，返回比较级图的索引
     /// </summary>
-    private int GetFlagModel(int state)
+    private int GetFlagModel(int bannerIcon)
     {
         // Maps a banner icon id to a flag prefab id; unknown ids fall back to the first flag.
-        switch (state)
+        switch (bannerIcon)
         {
             case 10686:
                 return 41408;
