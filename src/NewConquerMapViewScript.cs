@@ -50,7 +50,7 @@ public class NewConquerMapViewScript : SceneViewer {
 				for (int i = 0; i < sItem.Citys.Count; i++) {
 					// A city without a general adviser gets the general prefab; one with an
 					// adviser gets the adviser prefab.
-					GameObject city = (GameObject)Utils.getInst(transCity [i].gameObject, PrefabComponentManager.instance.GetPrefabComponent (sItem.Citys [i].GeneralAdviser == null ? Param.CONQUER_CITY_GENERAL : Param.CONQUER_CITY_ADVISER));
+					GameObject city = Utils.getInst(transCity [i].gameObject, PrefabComponentManager.instance.GetPrefabComponent (sItem.Citys [i].GeneralAdviser == null ? Param.CONQUER_CITY_GENERAL : Param.CONQUER_CITY_ADVISER));
 					CityInfoScript c = city.GetComponent<CityInfoScript>();
 					c.CItem = sItem.Citys[i];
 					c.MParnt = this;
@@ -125,7 +125,7 @@ public class NewConquerMapViewScript : SceneViewer {
 					citys = new List<CityInfoScript>();
 				}
 				for (int i = 0; i < sItem.Citys.Count; i++) {
-					GameObject city = (GameObject)Utils.getInst(transCity [i].gameObject, PrefabComponentManager.instance.GetPrefabComponent (sItem.Citys [i].GeneralAdviser == null ? Param.CONQUER_CITY_GENERAL : Param.CONQUER_CITY_ADVISER));
+					GameObject city = Utils.getInst(transCity [i].gameObject, PrefabComponentManager.instance.GetPrefabComponent (sItem.Citys [i].GeneralAdviser == null ? Param.CONQUER_CITY_GENERAL : Param.CONQUER_CITY_ADVISER));
 					CityInfoScript c = city.GetComponent<CityInfoScript>();
 					c.CItem = sItem.Citys[i];
 					c.MParnt = this;
